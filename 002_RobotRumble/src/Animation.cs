@@ -98,8 +98,8 @@ namespace RobotRumble
                         // directions we need to remove the Reverse flag
                         else if (FrameIndex == 0)
                         {
-                            // XOR toggles Reverse off at frame 0 so ping-pong heads forward again.
-                            Mode ^= AnimationMode.Reverse;
+                            // Clearing Reverse at frame 0 heads ping-pong forward again, also on the first step.
+                            Mode &= ~AnimationMode.Reverse;
                         }
                     }
                     // If we're supposed to be doing the animation in reverse

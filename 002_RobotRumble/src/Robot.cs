@@ -130,7 +130,10 @@ namespace RobotRumble
             {
                 if (part.CheckCollision(projectile))
                 {
-                    this.ProjectilePool.FreeProjectile(projectile);
+                    // The projectile goes back to the pool of the robot that fired it.
+                    projectile.Owner.ProjectilePool.FreeProjectile(projectile);
+                    if (projectile.HitSound != null)
+                        projectile.HitSound();
                     part.TakeDamage(projectile.Damage);
                     break;
                 }

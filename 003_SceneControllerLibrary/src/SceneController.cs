@@ -77,7 +77,7 @@ namespace SceneControllerLibrary
             {
                 // A 1x1 white pixel that Draw stretches over the window and tints to make the
                 // black fade overlay.
-                PixelTexture = new Texture2D(Game.GraphicsDevice, 1, 1, 1, TextureUsage.None, SurfaceFormat.Color);
+                PixelTexture = new Texture2D(Game.GraphicsDevice, 1, 1, false, SurfaceFormat.Color);
                 PixelTexture.SetData(new Color[] { Color.White });
             }
         }

@@ -11,6 +11,10 @@ namespace RobotRumble.Ballistics
     {
         public Robot Owner { get; set; }
         public float Damage { get; set; }
+        /// <summary>
+        /// The firing weapon's ProjectileHitSound, or null.
+        /// </summary>
+        public System.Action HitSound { get; set; }
 
         /// <summary>
         /// Node created once in the constructor and reused by ProjectilePool for cheap list moves.

@@ -26,6 +26,7 @@ namespace RobotRumble.Weapons
             Animation.Play();
             ProjectileTexture = Game.Content.Load<Texture2D>("kiksprojektil");
             ProjectileDamage = 21.5f;
+            ProjectileHitSound = new BiscuitSound().Hit;
             // The negative recoil factor below pushes the robot opposite to this forward velocity.
             ProjectileVelocety = new Vector2(0.35f, 0);
             ProjectileExitPoint = new Vector2(20, 0);
