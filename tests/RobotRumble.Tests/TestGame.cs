@@ -125,13 +125,21 @@ namespace RobotRumble.Tests
         }
 
         /// <summary>
-        /// A battle joined as the game joins it, outside the scene controller, for the rules.
+        /// An editor with two new robots, as a started game has, outside the scene controller.
         /// </summary>
-        public static BattleScene NewBattle(Game game)
+        public static EditorScene NewEditor(Game game)
         {
             EditorScene editor = new EditorScene(game) { Robot1 = new Robot(game), Robot2 = new Robot(game) };
             editor.Initialize();
-            BattleScene battle = new BattleScene(game, editor);
+            return editor;
+        }
+
+        /// <summary>
+        /// A battle between the robots of a new editor, outside the scene controller.
+        /// </summary>
+        public static BattleScene NewBattle(Game game)
+        {
+            BattleScene battle = new BattleScene(game, NewEditor(game));
             battle.Initialize();
             return battle;
         }
