@@ -1,6 +1,5 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using RobotRumble.Input;
 using GameSound;
 
 namespace RobotRumble.Weapons
@@ -24,13 +23,6 @@ namespace RobotRumble.Weapons
             RecoilFactor = -0.2f;
             HitPoints = 120;
             CoolDownTime = 250;
-        }
-
-        public override void HandleInput(InputState inputState)
-        {
-            if (inputState.Action1Once)
-                if (IsReadyToFire)
-                    Fire(((Robot)Parent).ProjectilePool.GetProjectile());
         }
 
         public override void Fire(Ballistics.Projectile projectile)

@@ -2,6 +2,7 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using RobotRumble.Ballistics;
+using RobotRumble.Input;
 
 namespace RobotRumble.Weapons
 {
@@ -37,6 +38,15 @@ namespace RobotRumble.Weapons
         {
             coolDownLeft -= (float)gameTime.ElapsedGameTime.TotalMilliseconds;
             base.Update(gameTime);
+        }
+
+        /// <summary>
+        /// One shot for each press of Action1, once the weapon has cooled down.
+        /// </summary>
+        public override void HandleInput(InputState inputState)
+        {
+            if (inputState.Action1Once && IsReadyToFire)
+                Fire(((Robot)Parent).ProjectilePool.GetProjectile());
         }
 
         public virtual void Fire(Projectile projectile)
