@@ -74,8 +74,8 @@ namespace GameSound
             }
             // Clearing the flag keeps Update from resuming the move loop after a stop.
             starting = false;
-            // Then stop the move loop
-            move.Pause();
+            // Then stop the move loop, unless Die has already disposed it
+            move?.Pause();
 
             // And play the end sound effect
             soundbank.PlayCue("roomba-move-end");
@@ -98,7 +98,7 @@ namespace GameSound
 
         public void Die()
         {
-            move.Pause();
+            move?.Pause();
             StopRoombaSounds();
             soundbank.PlayCue("roomba-die");
             
@@ -136,7 +136,7 @@ namespace GameSound
                 {
                     start.Dispose();
 
-                    move.Resume();
+                    move?.Resume();
                     
                     starting = false;
                 }

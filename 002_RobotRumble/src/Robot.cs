@@ -70,9 +70,10 @@ namespace RobotRumble
 			if (part.Parent != this)
 				throw new Exception("The part does not belong to this owner.");
 			part.Parent = null;
-			// Only the translation is undone here; the rotation applied in AddPart is not
-			// reversed, so a part removed from a turned robot keeps its local offset direction.
-			part.PhysicsObject.Position += this.PhysicsObject.Position;
+			// The robot's rotation and position are given back, so the part keeps its world placement.
+			part.PhysicsObject.Position = Vector2.Transform(part.PhysicsObject.Position,
+				Matrix.CreateRotationZ(this.PhysicsObject.Rotation)) + this.PhysicsObject.Position;
+			part.PhysicsObject.Rotation += this.PhysicsObject.Rotation;
 			GameObjects.Remove(part);
 		}
 

@@ -1,3 +1,4 @@
+using System.Threading;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using RobotRumble.Ballistics;
@@ -39,6 +40,18 @@ namespace RobotRumble.Tests
                 ((Part)battle.Robot2.GameObjects[0]).TakeDamage(100);
                 TestGame.Frames(game, 1);
                 Assert.IsType<MenuScene>(TestGame.Controller(game).CurrentScene);
+
+                // The dead robot's motor sound can still be stopped or die again, and started until
+                // its start cue ends.
+                battle.Robot2.Sound.Stop();
+                battle.Robot2.Sound.Die();
+                battle.Robot2.Sound.Start();
+                for (int i = 0; i < 100; i++)
+                {
+                    Thread.Sleep(20);
+                    GameSound.Sound.engine.Update();
+                    battle.Robot2.Sound.Update();
+                }
             });
         }
 
