@@ -34,7 +34,7 @@ namespace RobotRumble
             base.Initialize();
             // The brush starts over the robot with the same rotation, so a part placed without
             // moving lands at the centre.
-            this.PhysicsObject.Position = this.Robot.PhysicsObject.Position; ;
+            this.PhysicsObject.Position = this.Robot.PhysicsObject.Position;
             this.PhysicsObject.Rotation = this.Robot.PhysicsObject.Rotation;
 
         }
@@ -63,7 +63,7 @@ namespace RobotRumble
                 Sound.Approve();
                 // SelectedIndex keeps growing; the modulo wraps it around the list, for example
                 // six parts with index 7 gives part 1.
-                SelectedIndex = ++SelectedIndex;
+                SelectedIndex++;
                 this.SelectedPart = (Part)GameObjects[SelectedIndex % GameObjects.Count];
             }
         }
