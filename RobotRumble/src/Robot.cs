@@ -69,11 +69,10 @@ namespace RobotRumble
 			// Throws if the part is not attached to this robot.
 			if (part.Parent != this)
 				throw new Exception("The part does not belong to this owner.");
+			// The part takes its world placement with it, while it still has the robot as parent.
+			part.PhysicsObject.Position = part.WorldPosition;
+			part.PhysicsObject.Rotation = part.WorldRotation;
 			part.Parent = null;
-			// The robot's rotation and position are given back, so the part keeps its world placement.
-			part.PhysicsObject.Position = Vector2.Transform(part.PhysicsObject.Position,
-				Matrix.CreateRotationZ(this.PhysicsObject.Rotation)) + this.PhysicsObject.Position;
-			part.PhysicsObject.Rotation += this.PhysicsObject.Rotation;
 			GameObjects.Remove(part);
 		}
 
